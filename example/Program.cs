@@ -32,11 +32,12 @@ public static class Program
         ball.AddComponent<kula>();
         Engine.scene.Remove(ball);
         new GameObject("Respawn").AddComponent<respawn>().kulka = ball;
-        tiles = Enumerable.Range(0, 5).Select(lane => new GameObject("Lane " + lane)).ToArray();
-        foreach (var tile in tiles)
+        tiles = new GameObject[5];
+        for (int lane = 0; lane < tiles.Length; lane++)
         {
-            tile.transform.position = new Vector3(-8 + 4 * Array.IndexOf(tiles, tile), 0, 0);
-            tile.AddComponent<Renderer>().material.color = Color.black;
+            tiles[lane] = new GameObject("Lane " + lane);
+            tiles[lane].transform.position = new Vector3(-8 + 4 * lane, 0, 0);
+            tiles[lane].AddComponent<Renderer>().material.color = Color.black;
         }
         new GameObject("Input").AddComponent<inputManager>().tlo = tiles;
         new GameObject("AdmobVNTISObject").AddComponent<AdmobVNTIS>();

@@ -112,12 +112,12 @@ public class GameTests
         Program.Command("click Play!");
         Play(8);
         int score = kula.points;
+        Assert.True(score > 0);
         Play(8, shift: 1);
         Assert.Equal(gameOverMenu.menus.gameOver, gameOverMenu.menu);
         Assert.Contains("Score: " + score, Drawn("label"));
         Assert.Equal(score, PlayerPrefs.GetInt("rekordEasy"));
         Assert.Equal(0, PlayerPrefs.GetInt("rekord"));
-        Assert.True(score > 0);
 
         var balls = respawn.kule.ToList();
         Program.Command("click Try again");
