@@ -35,11 +35,11 @@ namespace UnityEngine
                 if (wait > Time.deltaTime) routines.Add((owner, routine, wait - Time.deltaTime));
                 else Run(owner, routine);
             }
-            foreach (var o in live.Where(o => !o.destroyed && o.GetComponent<Rigidbody2D>() != null))
+            foreach (var o in live.Where(o => !o.destroyed))
             {
-                var velocity = o.GetComponent<Rigidbody2D>().velocity;
+                if (o.GetComponent<Rigidbody2D>() is not Rigidbody2D body) continue;
                 var position = o.transform.position;
-                o.transform.position = new Vector3(position.x + velocity.x * Time.deltaTime, position.y + velocity.y * Time.deltaTime, position.z);
+                o.transform.position = new Vector3(position.x + body.velocity.x * Time.deltaTime, position.y + body.velocity.y * Time.deltaTime, position.z);
             }
             Call(behaviours, "LateUpdate");
             drawn.Clear();
