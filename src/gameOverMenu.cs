@@ -42,14 +42,14 @@ public class gameOverMenu : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             // Escape quits from the main menu; from any other state it returns to the main menu.
-            switch ((int)menu)
+            switch (menu)
             {
-                case (int)menus.main:
+                case menus.main:
                     Application.Quit();
                     break;
-                case (int)menus.gameOver:
-                case (int)menus.instructions:
-                case (int)menus.off:
+                case menus.gameOver:
+                case menus.instructions:
+                case menus.off:
                     menu = menus.main;
                     break;
             }
