@@ -33,7 +33,7 @@ public class respawn : MonoBehaviour
             // Lane centres lie at x = -8 + 4 * lane, from -8 to 8, with up to 0.7 of jitter. Balls
             // start at y 10.
             k = Instantiate(kulka, new Vector3(-8 + miejsce * 4 +Random.Range(-0.7f,0.7f), 10, 0), Quaternion.identity) as GameObject;
-            k.renderer.material.color = (kolory[Random.Range(0, 5)]);
+            k.renderer.material.color = (kolory[Random.Range(0, kolory.Length)]);
             k.GetComponent<kula>().miejsce = miejsce;
             kule.Add(k);
             timeToRespawn = UnityEngine.Random.Range(difficultyLevels.current.BallRespawnMinimum, difficultyLevels.current.BallRespawnMaximum);
@@ -48,7 +48,7 @@ public class respawn : MonoBehaviour
          kule.Add(k);
          // White spawns come faster as points grow. Example on easy at 0 points: min 2.7 - 200/650
          // ≈ 2.39, max 3.3 - 300/700 ≈ 2.87 s. Around 1500 points the range drops to zero.
-         timeToRespawnWhite = UnityEngine.Random.Range(difficultyLevels.current.WhiteBallRespawnMinimum - ((float)kula.points +200) / 650.0f, difficultyLevels.current.WhiteBallRespawnMaximum - ((float)kula.points + 300) / 700.0f);
+         timeToRespawnWhite = UnityEngine.Random.Range(difficultyLevels.current.WhiteBallRespawnMinimum - (kula.points + 200) / 650.0f, difficultyLevels.current.WhiteBallRespawnMaximum - (kula.points + 300) / 700.0f);
     }
     }
 }
