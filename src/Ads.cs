@@ -12,8 +12,7 @@ public class Ads : MonoBehaviour
         ads = (AdmobVNTIS) GameObject.Find("AdmobVNTISObject").GetComponent("AdmobVNTIS");
         ads.setMargins(0.1f, 0);
         AdmobVNTIS.Rules[] r = new AdmobVNTIS.Rules[] { AdmobVNTIS.Rules.ALIGN_PARENT_BOTTOM };
-        // The count passed here must match the length of r.
-        ads.setRules(r, 1);
+        ads.setRules(r, r.Length);
         ads.showBanner();
 	}
 	
